@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class GunRotate : MonoBehaviour {
+
+
+	void Start () {
+	
+	}
+	
+
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[System.Serializable]
+public class UIMenu
+{
+	public Transform obj;
+	public float depth;
+	
+	[HideInInspector]
+	public Transform menu;
+}
