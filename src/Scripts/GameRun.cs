@@ -263,6 +263,7 @@ public class GameRun : MonoBehaviour
     {
         GetEnemyAtt();
         SkillTip();
+        PlayBloodAnimation();
 
         ChangeSkillNum();
         ChangePropState();

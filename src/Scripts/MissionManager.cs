@@ -7,6 +7,22 @@ public class MissionList
     public MissionType missionType;
 }
 
+public enum MissionType
+{
+    Combo,
+    HardScoreMore,
+    ScoreMore,
+    ScoreLess,
+    HurtLess,
+    DestroyLandUnitsMore,
+    DestroyPlaneMore,
+    DestroyLargeAircraftMore,
+    DestroyBatteryMore,
+    DestroyBatteryLess,
+    DestroyBoatMore,
+    HardPass,
+}
+
 [System.Serializable]
 public class LevelMission
 {

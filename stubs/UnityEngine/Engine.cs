@@ -69,7 +69,7 @@ namespace UnityEngine
 			Engine.objects.Clear();
 			Engine.destroys.Clear();
 			Engine.pendingLoad = null;
-			Physics.touching.Clear();
+			Physics.Reset();
 			scenes.Clear();
 			later.Clear();
 			Ended = false;
@@ -93,7 +93,14 @@ namespace UnityEngine
 				if (!f.IsLiteral && !f.IsInitOnly)
 					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 			if (t.TypeInitializer != null)
-				t.TypeInitializer.Invoke(null, null);
+			{
+				// Reflection will not run a type initializer twice; a call emitted by hand does.
+				System.Reflection.Emit.DynamicMethod rerun = new System.Reflection.Emit.DynamicMethod("rerun", null, Type.EmptyTypes, t.Module, true);
+				System.Reflection.Emit.ILGenerator il = rerun.GetILGenerator();
+				il.Emit(System.Reflection.Emit.OpCodes.Call, t.TypeInitializer);
+				il.Emit(System.Reflection.Emit.OpCodes.Ret);
+				rerun.Invoke(null, null);
+			}
 		}
 	}
 
@@ -123,9 +130,10 @@ namespace UnityEngine
 				a();
 			if (Time.deltaTime > 0)
 				Physics.Triggers();
-			ForEach(mb => mb.isEnabled, mb => { if (!mb.started) StartBehaviour(mb); });
+			ForEach(mb => mb.isEnabled && !mb.started, StartBehaviour);
 			ForEach(mb => mb.isEnabled, mb => { if (!mb.started) StartBehaviour(mb); else Call(mb, "Update"); });
 			ForEach(mb => true, RunCoroutines);
+			ForEach(mb => mb.isEnabled && !mb.started, StartBehaviour);
 			ForEach(mb => true, RunInvokes);
 			ForEach(mb => mb.isEnabled && mb.started, mb => Call(mb, "LateUpdate"));
 			EndOfFrame();

@@ -73,15 +73,29 @@ namespace UnityEngine
 	{
 		internal static HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
 
+		static List<Collider> colliders = new List<Collider>();
+		static float collidersAt = -1;
+
+		internal static void Reset()
+		{
+			touching.Clear();
+			collidersAt = -1;
+		}
+
+		// The colliders of the frame, gathered once a frame; each query checks that they are still live.
 		static List<Collider> Live()
 		{
-			List<Collider> list = new List<Collider>();
-			foreach (GameObject go in Engine.objects)
-				if (!go.destroyed && go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is Collider && ((Collider)c).enabled && !c.destroyed)
-							list.Add((Collider)c);
-			return list;
+			if (collidersAt != Time.realtimeSinceStartup)
+			{
+				collidersAt = Time.realtimeSinceStartup;
+				colliders.Clear();
+				foreach (GameObject go in Engine.objects)
+					if (!go.destroyed && go.activeInHierarchy)
+						foreach (Component c in go.components)
+							if (c is Collider)
+								colliders.Add((Collider)c);
+			}
+			return colliders.FindAll(c => c.enabled && !c.destroyed && c.gameObject.activeInHierarchy);
 		}
 
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask)

@@ -156,6 +156,7 @@ public class SelectPlane : MonoBehaviour
 
 
 		RenderSettings.ambientLight = new Color (0.64f, 0.64f, 0.64f, 1);
+		UIManager.UIManagerScript.InsGift (-10);
 
 
 

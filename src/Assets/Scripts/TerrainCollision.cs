@@ -18,7 +18,7 @@ public class TerrainCollision : MonoBehaviour
 	{
 		if(other.name == "Boss")
 		{
-			if(destroyParticle1 && UIManager.GameQuality == UIManager.QUALITYSTATE.HiGH)
+			if(destroyParticle1 && UIManager.GameQuality == (int)UIManager.QUALITYSTATE.HiGH)
 			{
 				Instantiate(destroyParticle1,CountTarget(other.transform),Quaternion.identity);
 			}
@@ -27,7 +27,7 @@ public class TerrainCollision : MonoBehaviour
 		}
 		else if(other.tag == "NpcPlaneTag")
 		{
-			if(destroyParticle && UIManager.GameQuality == UIManager.QUALITYSTATE.HiGH)
+			if(destroyParticle && UIManager.GameQuality == (int)UIManager.QUALITYSTATE.HiGH)
 			{
 				Instantiate(destroyParticle,other.transform.position,Quaternion.identity);
 			}

@@ -21,6 +21,12 @@ public class UIManager : MonoBehaviour
 		GameAchievement,
 	}
 
+	public enum QUALITYSTATE
+	{
+		LOW,
+		HiGH,
+	}
+
 	static public int curLevelID = 0;
 	static public GameObject uiAnimaObj = null;
 

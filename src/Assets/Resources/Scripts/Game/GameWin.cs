@@ -94,6 +94,7 @@ public class GameWin : IgnoreTimeScale
 	
 	void Update()
 	{
+		ChangeEnemy();
 		if(IsFinish)
 		{
 			AddScore();

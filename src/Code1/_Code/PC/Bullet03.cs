@@ -1,0 +1,2 @@
+public class Bullet03 : PCBullet05 {
+}

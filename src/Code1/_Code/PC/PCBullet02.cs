@@ -1,0 +1,2 @@
+public class PCBullet02 : PCBullet05 {
+}

@@ -1,0 +1,2 @@
+public class PCBullet04 : PCBullet05 {
+}
