@@ -103,8 +103,6 @@ public abstract class UITweener : IgnoreTimeScale
 		tween.style = Style.Once;
 		tween.mFactor = 0f;
 		tween.mForward = true;
-		tween.eventReceiver = null;
-		tween.callWhenFinished = null;
 		tween.enabled = true;
 		return tween;
 	}

@@ -184,7 +184,17 @@ namespace UnityEngine
 
 		static void Advance(Coroutine c)
 		{
-			if (!c.routine.MoveNext())
+			bool more;
+			try
+			{
+				more = c.routine.MoveNext();
+			}
+			catch (Exception e)
+			{
+				Debug.LogError(e);
+				more = false;
+			}
+			if (!more)
 			{
 				c.done = true;
 				return;
@@ -233,9 +243,23 @@ namespace UnityEngine
 			MethodInfo m = Messages.Find(mb.GetType(), method, 0);
 			if (m == null)
 				return;
-			object r = m.Invoke(mb, null);
+			object r = Run(m, mb, null);
 			if (r is IEnumerator && mb.gameObject.activeInHierarchy)
 				Start(mb, (IEnumerator)r, null);
+		}
+
+		// As in Unity, an exception in a script is logged and the frame goes on.
+		internal static object Run(MethodInfo m, MonoBehaviour mb, object[] args)
+		{
+			try
+			{
+				return m.Invoke(mb, args);
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogError(e.InnerException);
+				return null;
+			}
 		}
 
 		internal static void Added(Component c)
@@ -428,7 +452,7 @@ namespace UnityEngine
 				chosen = Find(mb.GetType(), name, 0);
 			if (chosen == null)
 				return false;
-			object r = chosen.Invoke(mb, args);
+			object r = Engine.Run(chosen, mb, args);
 			if (r is IEnumerator)
 				Engine.Start(mb, (IEnumerator)r, null);
 			return true;

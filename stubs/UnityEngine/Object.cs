@@ -208,21 +208,16 @@ namespace UnityEngine
 
 		public T GetComponentInChildren<T>() where T : Component
 		{
-			foreach (Transform t in trans.Descendants())
-				if (t.gameObject.activeInHierarchy)
-				{
-					T c = t.gameObject.GetComponent<T>();
-					if (c != null)
-						return c;
-				}
-			return null;
+			T[] all = GetComponentsInChildren<T>();
+			return all.Length > 0 ? all[0] : null;
 		}
 
 		public T[] GetComponentsInChildren<T>() where T : Component
 		{
 			List<T> list = new List<T>();
 			foreach (Transform t in trans.Descendants())
-				list.AddRange(t.gameObject.GetComponents<T>());
+				if (t.gameObject.activeInHierarchy)
+					list.AddRange(t.gameObject.GetComponents<T>());
 			return list.ToArray();
 		}
 
@@ -314,7 +309,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
 		public bool CompareTag(string t) { return go.CompareTag(t); }
 
