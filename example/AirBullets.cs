@@ -31,7 +31,7 @@ public static class Bullets
 public class AirBullet : MonoBehaviour
 {
 	public float speed = 20;
-	public float life = 4;
+	public float life = 3;
 
 	void OnEnable()
 	{

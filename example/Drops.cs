@@ -13,7 +13,7 @@ public static class Drops
 	// Pooled in the level's ObjectBuffer, with their pool sizes.
 	public static readonly string[] Pooled = { "PCBullet02", "Bullet03", "PCBullet04", "PCBullet05", "NpcBullet",
 		"Blood", "Life", "FireUp", "FireFull", "Wingman", "Wingman1", "Gold", "Shield", "LockTarget" };
-	static readonly int[] PoolSize = { 40, 40, 40, 40, 60, 4, 4, 8, 4, 4, 4, 30, 4, 4 };
+	static readonly int[] PoolSize = { 30, 30, 30, 30, 60, 4, 4, 8, 4, 4, 4, 30, 4, 4 };
 
 	// The prefab of that name: the pooled ones above (an enemy's bullet is "NpcBullet"; what goes through
 	// ObjectBuffer.InstantiateObject, as a boss's reward, must be one of them), and "Reward", "Reward1" (RandomProps,
@@ -142,8 +142,9 @@ public static class Drops
 		return go;
 	}
 
-	// Props of a type: five spinning parts, two text effects, and a RandomPropsTrans child that wanders among
-	// sixteen points around the drop until the plane's PCTag box touches it, then flies to the plane.
+	// Props of a type: its spinning parts (the code turns five; here two objects stand for them), two text
+	// effects, and a RandomPropsTrans child that wanders among sixteen points (four places) around the drop until
+	// the plane's PCTag box touches it, then flies to the plane.
 	static GameObject Prop(string name, int type)
 	{
 		GameObject go = Go(name);
@@ -151,15 +152,16 @@ public static class Drops
 		p.type = type;
 		p.textEffect = new Transform[] { Effect("Tex" + name, 1).transform, Effect("TexMax" + name, 1).transform };
 		p.fireRender = new MeshRenderer[0];
-		p.props = new Transform[5];
-		for (int i = 0; i < 5; i++)
-			p.props[i] = B.Go("Part" + i, go.transform).transform;
+		Transform hull = B.Go("Hull", go.transform).transform, core = B.Go("Core", go.transform).transform;
+		p.props = new Transform[] { hull, core, core, core, core };
 		Transform[] points = new Transform[16];
-		for (int i = 0; i < 16; i++)
+		for (int i = 0; i < 4; i++)
 		{
 			points[i] = B.Go("Point" + i, go.transform).transform;
-			points[i].localPosition = new Vector3((i % 4) * 3 - 4.5f, 0, (i / 4) * 3 - 4.5f);
+			points[i].localPosition = new Vector3(i % 2 * 8 - 4, 0, i / 2 * 8 - 4);
 		}
+		for (int i = 4; i < 16; i++)
+			points[i] = points[i % 4];
 		GameObject t = B.Go("Trans", go.transform);
 		B.Box(t, new Vector3(3, 3, 3));
 		RandomPropsTrans rt = B.Add<RandomPropsTrans>(t);

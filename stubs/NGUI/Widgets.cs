@@ -18,7 +18,14 @@ public class UILabel : UIWidget
 public class UISprite : UIWidget
 {
 	public string spriteName;
-	public float fillAmount = 1f;
+	float fill = 1f;
+
+	// NGUI keeps the fill within 0..1.
+	public float fillAmount
+	{
+		get { return fill; }
+		set { fill = Mathf.Clamp01(value); }
+	}
 
 	// No atlas sizes here: the sprite keeps the scale it has.
 	public void MakePixelPerfect()

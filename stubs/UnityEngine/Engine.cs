@@ -507,7 +507,7 @@ namespace UnityEngine
 
 		static bool Serialized(FieldInfo f)
 		{
-			if (f.IsStatic || f.IsLiteral || f.IsNotSerialized)
+			if (f.IsStatic || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false))
 				return false;
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.DeclaringType.Assembly == typeof(Cloner).Assembly;
 		}
