@@ -11,8 +11,12 @@ public static class AirEnemies
 	public static Transform Formation;    // three Path01 planes one after the other
 	public static Transform Swarm;        // eight slow Path08 planes in two rows: the bomb's moment
 
+	static UIAtlas atlas;
+
 	public static void Build(Transform holder)
 	{
+		atlas = B.Add<UIAtlas>(B.Go("Atlas", holder));
+		atlas.spriteList.Add(new UIAtlas.Sprite { name = "Shadow", inner = new Rect(0, 0, 0.5f, 0.5f) });
 		Small = Plane("NpcPlane", holder, 0, 20, 1, "Reward");
 		Big = Plane("NpcPlaneBig", holder, 1, 120, 3, "Reward1");
 		Big.GetComponent<NpcPlane01>().canUIShake = true;
@@ -55,7 +59,7 @@ public static class AirEnemies
 		n.myRender = new MeshRenderer[] { B.Add<MeshRenderer>(body) };
 		n.mat = new Material[] { new Material(), new Material(), new Material() };
 		n.axi = new Transform[] { B.Go("Axis0", go.transform).transform, B.Go("Axis1", go.transform).transform };
-		n.shadow = B.Go("Shadow", go.transform).transform;
+		n.shadow = Shadow(go.transform);
 		n.gunAxis = B.Go("GunAxis", go.transform).transform;
 		B.Add<GunRotate>(n.gunAxis.gameObject);
 		n.explosion = Drops.Prefab("Explosion");
@@ -69,6 +73,18 @@ public static class AirEnemies
 			n.bulletPos[i].localPosition = new Vector3((i - (guns - 1) * 0.5f) * 1.5f, 0, 3);
 			n.bulletPos[i].localEulerAngles = new Vector3(0, (i - (guns - 1) * 0.5f) * 15, 0);
 		}
+		return go.transform;
+	}
+
+	// The shadow: a quad that MySprite cuts from the atlas.
+	static Transform Shadow(Transform plane)
+	{
+		GameObject go = B.Go("Shadow", plane);
+		B.Add<MeshFilter>(go);
+		B.Add<MeshRenderer>(go).sharedMaterial = new Material { mainTexture = new Texture { width = 64, height = 64 } };
+		MySprite s = B.Add<MySprite>(go);
+		s.atlas = atlas;
+		s.spriteName = "Shadow";
 		return go.transform;
 	}
 

@@ -2,7 +2,7 @@
 // 7 Boss08; none for the endless level 8 and level 9), which NpcCreate makes at its bossTime at the prefab's x and y
 // and the Control's z plus the prefab's z. Parts are BoxCollision boxes (off, layer 0, until the boss's code puts
 // them on layer 8) named as each MyDead reads; each part's flower (PCFlower01, off) sits on the part, its muzzles
-// under the part's axis. The world (Level.cs): the camera is 15 above the Control (at 100; Boss04 lowers it to
+// under the part's axis. The world (Levels.cs): the camera is 15 above the Control (at 100; Boss04 lowers it to
 // about 54, Boss07 and Boss08 to about 64), looks down with a field of view of 80; Z(f, d) is the z, from the
 // Control, of the point at depth d below the camera that shows at f of the screen's height.
 using UnityEngine;

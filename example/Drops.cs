@@ -144,7 +144,8 @@ public static class Drops
 
 	// Props of a type: its spinning parts (the code turns five; here two objects stand for them), two text
 	// effects, and a RandomPropsTrans child that wanders among sixteen points (four places) around the drop until
-	// the plane's PCTag box touches it, then flies to the plane.
+	// the plane's PCTag box touches it, then flies to the plane. Its box is tall, so that a drop on the ground is
+	// touched by the plane flying over it.
 	static GameObject Prop(string name, int type)
 	{
 		GameObject go = Go(name);
@@ -163,7 +164,7 @@ public static class Drops
 		for (int i = 4; i < 16; i++)
 			points[i] = points[i % 4];
 		GameObject t = B.Go("Trans", go.transform);
-		B.Box(t, new Vector3(3, 3, 3));
+		B.Box(t, new Vector3(3, 60, 3));
 		RandomPropsTrans rt = B.Add<RandomPropsTrans>(t);
 		rt.Trans = points;
 		rt.canMove = type != 6;
@@ -180,23 +181,12 @@ public static class Drops
 		return go;
 	}
 
-	// RandomProps.Level[10], the same chances on every level: the game's class Level is hidden here by the
-	// example's Level (the scenes), so it is filled by reflection.
+	// RandomProps.Level[10]: the same chances on every level.
 	public static void Chances(RandomProps r, float fire1Before, float fire1After, float fireS, float blood, float shield, int fire1Number)
 	{
-		System.Reflection.FieldInfo f = typeof(RandomProps).GetField("Level");
-		System.Type t = f.FieldType.GetElementType();
-		System.Array levels = System.Array.CreateInstance(t, 10);
-		object[] values = { fire1Before, fire1After, fireS, blood, shield, fire1Number };
-		string[] names = { "Fire1Before", "Fire1After", "FireS", "Blood", "Shield", "Fire1Number" };
+		r.Level = new Level[10];
 		for (int i = 0; i < 10; i++)
-		{
-			object level = System.Activator.CreateInstance(t);
-			for (int k = 0; k < names.Length; k++)
-				t.GetField(names[k]).SetValue(level, values[k]);
-			levels.SetValue(level, i);
-		}
-		f.SetValue(r, levels);
+			r.Level[i] = new Level { Fire1Before = fire1Before, Fire1After = fire1After, FireS = fireS, Blood = blood, Shield = shield, Fire1Number = fire1Number };
 	}
 
 	static GameObject LockTarget()

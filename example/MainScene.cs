@@ -210,6 +210,7 @@ public static class MainScene
 		sp.Point = Sprs("Point", planes, 4);
 		sp.arrowObj = new GameObject[] { Btn("HintArrowsL", planes, sp), Btn("HintArrowsR", planes, sp) };
 		sp.arrowTP = new TweenPosition[] { Tw<TweenPosition>(sp.arrowObj[0], null), Tw<TweenPosition>(sp.arrowObj[1], null) };
+		B.Add<KV_ButtonAnimation>(t.gameObject).ButtonTweenPosition = sp.arrowTP;
 		sp.BuyObj = Btn("Buy", planes, sp);
 		sp.BuySprite = Spr("BuySprite", sp.BuyObj.transform);
 		sp.BuyBg = Spr("BuyBg", sp.BuyObj.transform);
@@ -426,7 +427,7 @@ public static class MainScene
 			{ Combo, 1500, More, 10000, MissionType.DestroyLandUnitsMore, AllLandUnits - 1, Hard, 0 },
 			{ Combo, 1500, Hurt, 1, MissionType.DestroyLargeAircraftMore, AllLargeAircraft - 1, Hard, 0 },
 			{ Combo, 1800, More, 13000, MissionType.DestroyBatteryLess, 1, Hard, 0 },
-			{ Combo, 1800, MissionType.DestroyLandUnitsMore, 35, Hard, 0, MissionType.HardScoreMore, 10000 },
+			{ Combo, 1800, MissionType.DestroyLandUnitsMore, 10, Hard, 0, MissionType.HardScoreMore, 10000 },
 			{ Combo, 2000, Hurt, 1, MissionType.DestroyBoatMore, AllBoats - 1, Hard, 0 },
 			{ Combo, 2000, Hurt, 1, Hard, 0, MissionType.HardScoreMore, 6000 },
 		};

@@ -14,7 +14,7 @@ public static class Game
 		Host.Reset();
 		Directory.CreateDirectory(prefsFolder);
 		Host.PrefsFolder = prefsFolder;
-		Level.Register();
+		Levels.Register();
 		Host.Scene("Main", MainScene.Build);
 		Host.Load("Main");
 		Host.Step(Frame);

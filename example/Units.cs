@@ -3,7 +3,7 @@
 // two BoatCollision parts take CreateBoat's flowers, and of type 5 with four parts, two spinning guns and its
 // Rotate01/Rotate02 animations). Each spot is off until the TriggerEnter box meets its box, makes its unit when it
 // comes down to 0.95 of the screen's height and goes; the units end by fire or at the TriggerExit box.
-// The ground's top is at 45 (Level.cs); the flight runs along +z; every level has the same twelve land units
+// The ground's top is at 45 (Levels.cs); the flight runs along +z; every level has the same twelve land units
 // (MainScene's AllLandUnits: six tanks, six batteries) and three boats (AllBoats), before the boss's time.
 using UnityEngine;
 

@@ -379,7 +379,7 @@ public class PCManager : MonoBehaviour
         {
             return;
         }
-        for (int i = 0; i < 1; i++)
+        for (int i = 0; i < ctrl.fireType.Length; i++)
         {
             for (int f = 0; f < ctrl.fireType[i].fire01.Length; f++)
             {

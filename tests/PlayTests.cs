@@ -106,6 +106,35 @@ public class PlayTests
 		return best;
 	}
 
+	static int Kills()
+	{
+		int n = 0;
+		foreach (int k in UIManager.enemyNum)
+			n += k;
+		return n;
+	}
+
+	// The enemy planes still flying.
+	static int Planes()
+	{
+		int n = 0;
+		foreach (Transform t in UI.npcPlanes)
+			if (t.childCount > 0 && t.GetChild(0).gameObject.layer == 8)
+				n++;
+		return n;
+	}
+
+	// Plays on for a while; when the bomb tip stops the game (eight enemies on screen), the bomb is tapped.
+	static void Fly(float seconds, Func<bool> done = null)
+	{
+		Until(() =>
+		{
+			if (GameRun.game_run.Teach2Obj.activeSelf)
+				Do("click Skill01");
+			return done != null && done();
+		}, seconds);
+	}
+
 	static bool Alive() { return PM.pcObj != null && PM.pcState == PCManager.PCSTATE.shoot && !PCManager.IsRebirth; }
 
 	static void Hit(int damage)
@@ -140,7 +169,7 @@ public class PlayTests
 		// Chase the drops until one raises the fire level; the enemies fire meanwhile.
 		int frame = 0;
 		bool fired = false;
-		Assert.True(Until(() =>
+		Fly(60, () =>
 		{
 			Transform drop = null;
 			foreach (Transform pool in GameObject.Find("ObjectBuffer").transform)
@@ -151,7 +180,8 @@ public class PlayTests
 			if (drop != null && frame++ % 15 == 0)
 				SteerTo(drop);
 			return Plane.fireLevel > 0;
-		}, 60));
+		});
+		Assert.True(Plane.fireLevel > 0);
 		Game.Wait(0.1f);
 		Assert.True(Firing(0, Plane.fireLevel));
 		Assert.False(Array.Exists(Fire(0, 0), g => g.activeSelf));
@@ -161,7 +191,7 @@ public class PlayTests
 		Assert.True(fired);
 		Assert.True(UIManager.scoreTemp >= 20 * kills);
 		Assert.True(UIManager.MaxComboPoint > 0);
-		Game.Wait(20);
+		Fly(20);
 		Assert.True(UI.control.position.z > z + 120);
 		Transform terrain = GameObject.Find("Terrain").transform;
 		Assert.True(terrain.GetChild(terrain.childCount - 1).localPosition.z >= 240);
@@ -177,7 +207,7 @@ public class PlayTests
 		bool reborn = false, glass = false;
 		int frame = 0;
 		// Fly into the enemies until the game is lost.
-		Assert.True(Until(() =>
+		Fly(120, () =>
 		{
 			lowest = Math.Min(lowest, PCManager.blood);
 			glass |= GameObject.Find("Glass0(Clone)") != null || GameObject.Find("Glass1(Clone)") != null;
@@ -189,7 +219,8 @@ public class PlayTests
 					SteerTo(enemy);
 			}
 			return UI.uiState == UIManager.UISTATE.GameFail;
-		}, 120));
+		});
+		Assert.Equal(UIManager.UISTATE.GameFail, UI.uiState);
 		Assert.True(UIManager.skillNum[1] < shield);
 		Assert.True(lowest < 30);
 		Assert.True(glass);
@@ -215,14 +246,14 @@ public class PlayTests
 		Assert.True(UIManager.ScreenNpcNum >= 8);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(bombs + 1, (int)UIManager.skillNum[0]);
-		int killed = UIManager.enemyNum[0] + UIManager.enemyNum[1];
+		int killed = Kills(), planes = Planes();
 		Do("click Skill01");
 		Assert.Equal(2, UIManager.IntTeach);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(bombs, (int)UIManager.skillNum[0]);
 		Assert.True(Until(() => PCManager.pcSkill, 3));
 		Game.Wait(1);
-		Assert.True(UIManager.enemyNum[0] + UIManager.enemyNum[1] >= killed + 8);
+		Assert.True(Kills() >= killed + planes);
 
 		// The shield turns the enemy bullets into gold.
 		Assert.True(Until(() => Active("NpcBullet") > 0, 10));
@@ -329,8 +360,12 @@ public class PlayTests
 		Assert.Equal(1, Plane.buyFire);
 		Assert.Equal(1, Plane.buyPreFire);
 		PM.ChangeType();
+		Game.Wait(0.1f);
 		PM.ChangeType();
+		Game.Wait(0.1f);
 		Assert.Equal(2, Plane.fireType);
+		Assert.True(Firing(2, 3));
+		Assert.False(Firing(1, 3));   // the type left behind stops firing
 		Assert.Equal(1, Plane.buyPreFire);
 		PM.ChangeType();
 		Assert.Equal(0, Plane.fireType);

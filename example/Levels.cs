@@ -4,7 +4,7 @@
 // Perspective puts drops), the ground's top is at 45.
 using UnityEngine;
 
-public static class Level
+public static class Levels
 {
 	public const float Speed = 6;
 
