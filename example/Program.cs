@@ -52,7 +52,7 @@ public static class Game
 					else
 					{
 						go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-						go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+						go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 					}
 					Host.Step(Frame);
 					break;

@@ -17,7 +17,7 @@ static class Pilot
 		return done();
 	}
 
-	static void Tap(string button, UIManager.UISTATE state)
+	public static void Tap(string button, UIManager.UISTATE state)
 	{
 		Assert.True(Until(() =>
 		{

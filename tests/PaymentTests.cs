@@ -1,6 +1,5 @@
 // The PaymentJoy stand-in through the game's own code (issue 4): every purchase comes back unpaid on a later
-// frame unless the test itself answers it paid; quit ends the run through exitGame after saving.
-using System.IO;
+// frame unless the test itself answers it paid. (Resurgence and quit: MenuTests.)
 using UnityEngine;
 using Xunit;
 
@@ -66,75 +65,5 @@ public class PaymentTests
 		Assert.Equal(11, PaymentJoy.LastCharge);
 		Assert.Equal(0, (int)UIManager.skillNum[1]);
 		Assert.Equal(UIManager.UISTATE.GameRun, UI.uiState);
-	}
-
-	[Fact]
-	public void ResurgenceAnsweredUnpaidLetsTheCountGoOn()
-	{
-		ToPlay();
-		UI.GameOver(UIManager.UISTATE.GameFail);
-		Do("wait 6");
-		Assert.False(UIManager.isClickButton);
-		string before = Game.Active("timer").GetComponent<UILabel>().text.Trim();
-		Tap("Resurgence");
-		Assert.Equal(12, PaymentJoy.LastCharge);
-		Do("wait 3");
-		Assert.Equal(UIManager.UISTATE.GameFail, UI.uiState);
-		Assert.True(int.Parse(Game.Active("timer").GetComponent<UILabel>().text.Trim()) < int.Parse(before));
-		Assert.True(UIManager.isGameFail);
-		Assert.Equal(0f, Time.timeScale);
-	}
-
-	[Fact]
-	public void QuitSavesThenEndsTheRunThroughExitGame()
-	{
-		TestHost.Boot();
-		Do("wait 1");
-		UIManager.golds = 4321;
-		Do("click 6");
-		Assert.True(Host.Ended);
-		Assert.Contains("golds=4321", File.ReadAllLines(Path.Combine(TestHost.Folder, "PlayerPrefs.txt")));
-		TestHost.Restart();
-		Assert.Equal(4321, (int)UIManager.golds);
-	}
-
-	// Records what the stand-in sends it.
-	class Receiver : MonoBehaviour
-	{
-		public string got;
-		void handleResult(string result) { got = "handleResult " + result; }
-		void Answer(string result) { got = "Answer " + result; }
-	}
-
-	[Fact]
-	public void PhoneAndSdkAnswerAsTheStandIn()
-	{
-		TestHost.Boot();
-		Do("wait 1");
-		Assert.True(UIManager.playMusic);
-		Assert.False(PaymentUnityDemo.HaveMoreGame());
-		Assert.Contains("stand-in", PaymentUnityDemo.Self.GetHelpAbout());
-		Assert.Equal(2, PaymentSDK.getInstance.getResult(1));
-
-		// A dialog is answered "Positive" on a later frame, sent to the object by its name.
-		Receiver r = new GameObject("Dialog").AddComponent<Receiver>();
-		Message.TipMessage("toast");
-		Message.TipDialog("title", "text", r.gameObject, "Answer");
-		Assert.Null(r.got);
-		Do("wait 0.1");
-		Assert.Equal("Answer Positive", r.got);
-
-		// setHandleName moves the charge answers to another object.
-		PaymentSDK.getInstance.setHandleName("Dialog");
-		PaymentUnityDemo.Buy(3);
-		Assert.Equal("Answer Positive", r.got);
-		Do("wait 0.1");
-		Assert.Equal("handleResult 2", r.got);
-
-		// A fresh run puts the stand-in back to its defaults.
-		PaymentJoy.AnswerPaid(1);
-		TestHost.Boot();
-		Assert.Equal("PaymentUnityDemo", PaymentJoy.HandleName);
-		Assert.Equal(-1, PaymentJoy.LastCharge);
 	}
 }

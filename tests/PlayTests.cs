@@ -15,38 +15,15 @@ public class PlayTests
 			Assert.DoesNotContain("no active object", Game.Do(line));
 	}
 
-	// Steps frames until the condition holds; false when the time runs out.
-	static bool Until(Func<bool> done, float seconds)
-	{
-		for (int i = 0; i < seconds * 30; i++)
-		{
-			if (done())
-				return true;
-			Game.Wait(1 / 30f);
-		}
-		return done();
-	}
-
-	// Taps the button until the game reaches the state.
-	static void Tap(string button, UIManager.UISTATE state)
-	{
-		Assert.True(Until(() =>
-		{
-			if (UI.uiState != state && Game.Active(button) != null)
-				Game.Do("click " + button);
-			return UI.uiState == state;
-		}, 15), button + " did not lead to " + state);
-	}
-
 	// From the main menu to the first level's play; the tutorial opens 2 s in and stops time until its pages are read.
 	static void Play(bool readTutorial = true)
 	{
 		TestHost.Boot();
-		Tap("1", UIManager.UISTATE.SelectPlane);
-		Tap("Confirm", UIManager.UISTATE.SelectLevels);
-		Tap("Confirm", UIManager.UISTATE.Loading);
-		Tap("Start", UIManager.UISTATE.GameRun);
-		Assert.True(Until(() => Time.timeScale == 0 && Game.Active("Teach(Clone)") != null, 4));
+		Pilot.Tap("1", UIManager.UISTATE.SelectPlane);
+		Pilot.Tap("Confirm", UIManager.UISTATE.SelectLevels);
+		Pilot.Tap("Confirm", UIManager.UISTATE.Loading);
+		Pilot.Tap("Start", UIManager.UISTATE.GameRun);
+		Assert.True(Pilot.Until(() => Time.timeScale == 0 && Game.Active("Teach(Clone)") != null, 4));
 		if (readTutorial)
 			Tutorial();
 	}
@@ -127,7 +104,7 @@ public class PlayTests
 	// Plays on for a while; when the bomb tip stops the game (eight enemies on screen), the bomb is tapped.
 	static void Fly(float seconds, Func<bool> done = null)
 	{
-		Until(() =>
+		Pilot.Until(() =>
 		{
 			if (GameRun.game_run.Teach2Obj.activeSelf)
 				Do("click Skill01");
@@ -139,7 +116,7 @@ public class PlayTests
 
 	static void Hit(int damage)
 	{
-		Assert.True(Until(Alive, 5));
+		Assert.True(Pilot.Until(Alive, 5));
 		PM.PCApplyDamage(damage);
 	}
 
@@ -242,7 +219,7 @@ public class PlayTests
 
 		// Eight enemies on screen: the bomb tip stops time and gives a bomb; the bomb ends the tip.
 		int bombs = UIManager.skillNum[0];
-		Assert.True(Until(() => GameRun.game_run.Teach2Obj.activeSelf, 60));
+		Assert.True(Pilot.Until(() => GameRun.game_run.Teach2Obj.activeSelf, 60));
 		Assert.True(UIManager.ScreenNpcNum >= 8);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(bombs + 1, (int)UIManager.skillNum[0]);
@@ -251,12 +228,12 @@ public class PlayTests
 		Assert.Equal(2, UIManager.IntTeach);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(bombs, (int)UIManager.skillNum[0]);
-		Assert.True(Until(() => PCManager.pcSkill, 3));
+		Assert.True(Pilot.Until(() => PCManager.pcSkill, 3));
 		Game.Wait(1);
 		Assert.True(Kills() >= killed + planes);
 
 		// The shield turns the enemy bullets into gold.
-		Assert.True(Until(() => Active("NpcBullet") > 0, 10));
+		Assert.True(Pilot.Until(() => Active("NpcBullet") > 0, 10));
 		UIManager.skillNum[1] = 2;
 		int gold = Active("Gold"), bullets = Active("NpcBullet");
 		Do("click Skill02");
@@ -264,14 +241,7 @@ public class PlayTests
 		Assert.NotNull(PCManager.shieldTrans);
 		Assert.True(Active("Gold") >= gold + bullets);
 
-		// None left: the SDK is asked; unpaid, play goes on and the counts stay.
-		UIManager.skillNum[0] = 0;
-		Game.Wait(5.5f);
-		Do("click Skill01");
-		Assert.Equal(10, PaymentJoy.LastCharge);
-		Assert.True(Until(() => UI.uiState == UIManager.UISTATE.GameRun, 2));
-		Assert.Equal(1f, Time.timeScale);
-		Assert.Equal(0, (int)UIManager.skillNum[0]);
+		// None left, the SDK is asked: PaymentTests.
 
 		// The super gift stops play until it is closed.
 		Do("click Skill05");
@@ -310,7 +280,7 @@ public class PlayTests
 		Game.Wait(0.1f);
 		Assert.Equal(1, (int)PCManager.life);
 		Assert.True(PM.pcObj == null);
-		Assert.True(Until(Alive, 6));
+		Assert.True(Pilot.Until(Alive, 6));
 		Assert.Equal(30, (int)PCManager.blood);
 		Assert.Equal(1, (int)UIManager.skillNum[1]);   // reborn with a shield
 
@@ -322,7 +292,7 @@ public class PlayTests
 		Assert.True(Active("FireUp") >= 5);
 		Game.Wait(3.5f);
 		Assert.Equal(UIManager.UISTATE.GameRun, UI.uiState);
-		Assert.True(Until(() => UI.uiState == UIManager.UISTATE.GameFail, 1));
+		Assert.True(Pilot.Until(() => UI.uiState == UIManager.UISTATE.GameFail, 1));
 	}
 
 	[Fact]
@@ -467,7 +437,7 @@ public class PlayTests
 			Game.Wait(0.1f);
 			int blood = target.GetComponent<NpcPlane01>().maxBlood;
 			ObjectBuffer.InstantiateObject(Drops.Prefab("PCBullet05"), PM.pcObj.position, Quaternion.identity);
-			Until(() => target.GetComponent<NpcPlane01>().maxBlood < blood, 1);
+			Pilot.Until(() => target.GetComponent<NpcPlane01>().maxBlood < blood, 1);
 			int left = target.GetComponent<NpcPlane01>().maxBlood;
 			UnityEngine.Object.Destroy(holder.gameObject);
 			return blood - left;

@@ -26,10 +26,8 @@ public class IgnoreTimeScale : MonoBehaviour
 public abstract class UITweener : IgnoreTimeScale
 {
 	public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
-	public enum Style { Once, Loop, PingPong }
 
 	public Method method = Method.Linear;
-	public Style style = Style.Once;
 	public float duration = 1f;
 	public GameObject eventReceiver;
 	public string callWhenFinished;
@@ -60,14 +58,7 @@ public abstract class UITweener : IgnoreTimeScale
 	{
 		float step = UpdateRealTimeDelta() / Math.Max(duration, 0.0001f);
 		mFactor += mForward ? step : -step;
-		if (style == Style.Loop && (mFactor > 1f || mFactor < 0f))
-			mFactor = Mathf.Repeat(mFactor, 1f);
-		else if (style == Style.PingPong && (mFactor > 1f || mFactor < 0f))
-		{
-			mFactor = mFactor > 1f ? 2f - mFactor : -mFactor;
-			mForward = !mForward;
-		}
-		else if (style == Style.Once && (mForward ? mFactor >= 0.9999f : mFactor <= 0.0001f))
+		if (mForward ? mFactor >= 0.9999f : mFactor <= 0.0001f)
 		{
 			mFactor = mForward ? 1f : 0f;
 			Sample();
@@ -93,14 +84,13 @@ public abstract class UITweener : IgnoreTimeScale
 
 	protected abstract void OnUpdate(float factor);
 
-	// Adds the tween or reuses the one there, and plays it once from its start (callbacks cleared).
+	// Adds the tween or reuses the one there, and plays it once from its start (its callback kept).
 	protected static T Begin<T>(GameObject go, float duration) where T : UITweener
 	{
 		T tween = go.GetComponent<T>();
 		if (tween == null)
 			tween = go.AddComponent<T>();
 		tween.duration = duration;
-		tween.style = Style.Once;
 		tween.mFactor = 0f;
 		tween.mForward = true;
 		tween.enabled = true;

@@ -13,8 +13,8 @@ namespace UnityEngine
 		internal const string PlayerClass = "com.unity3d.player.UnityPlayer";
 		internal const string ActivityClass = "currentActivity";
 
-		// Host-only: the handle name (default: the example's object holding PaymentUnityDemo).
-		public static string HandleName = "PaymentUnityDemo";
+		// The handle name (default: the example's object holding PaymentUnityDemo).
+		static string HandleName = "PaymentUnityDemo";
 		// Host-only: the charge index of the last doCharge (-1: none since Reset).
 		public static int LastCharge = -1;
 		static int paid;
@@ -22,9 +22,8 @@ namespace UnityEngine
 		// Host-only: the next count charges answer paid ("1"). Nothing in the game calls this.
 		public static void AnswerPaid(int count) { paid = count; }
 
-		// Host-only: back to the defaults; every Host.Reset calls it (hooked once the stand-in is first reached).
-		public static void Reset() { HandleName = "PaymentUnityDemo"; LastCharge = -1; paid = 0; }
-		static PaymentJoy() { Host.OnReset += Reset; }
+		// Back to the defaults, on every Host.Reset.
+		internal static void Reset() { HandleName = "PaymentUnityDemo"; LastCharge = -1; paid = 0; }
 
 		internal static object Invoke(string cls, string method, object[] args)
 		{

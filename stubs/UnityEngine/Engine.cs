@@ -15,7 +15,6 @@ namespace UnityEngine
 		internal static List<Action> later = new List<Action>();
 		public static string PrefsFolder = ".";
 		public static bool Ended;
-		public static event Action OnReset;
 
 		public static void Scene(string name, Action build)
 		{
@@ -81,8 +80,7 @@ namespace UnityEngine
 				if (a.GetName().Name == "Assembly-CSharp")
 					foreach (Type t in a.GetTypes())
 						ResetStatics(t);
-			if (OnReset != null)
-				OnReset();
+			PaymentJoy.Reset();
 		}
 
 		static void ResetStatics(Type t)

@@ -261,11 +261,6 @@ namespace UnityEngine
 			return FindGameObjectWithTag(tag);
 		}
 
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Engine.objects.FindAll(go => go && go.objTag == tag && go.activeInHierarchy).ToArray();
-		}
-
 		public void SendMessage(string methodName)
 		{
 			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
@@ -307,7 +302,6 @@ namespace UnityEngine
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
 		public bool CompareTag(string t) { return go.CompareTag(t); }
@@ -376,12 +370,6 @@ namespace UnityEngine
 					c.done = true;
 		}
 
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine c in coroutines)
-				c.done = true;
-		}
-
 		public void Invoke(string methodName, float time)
 		{
 			invokes.Add(new Engine.Invocation { method = methodName, at = Time.time + time, rate = -1 });
@@ -400,11 +388,6 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName)
 		{
 			invokes.RemoveAll(i => i.method == methodName);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return invokes.Exists(i => i.method == methodName);
 		}
 
 		public static void print(object message)

@@ -37,8 +37,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public float distance;
-		public Vector3 point;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
@@ -123,8 +121,6 @@ namespace UnityEngine
 				{
 					best = t;
 					hit.collider = c;
-					hit.distance = t;
-					hit.point = origin + d * t;
 				}
 			}
 			return hit.collider != null;
