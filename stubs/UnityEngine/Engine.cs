@@ -383,13 +383,15 @@ namespace UnityEngine
 
 	internal static class Messages
 	{
-		static Dictionary<string, MethodInfo[]> cache = new Dictionary<string, MethodInfo[]>();
+		static Dictionary<Type, Dictionary<string, MethodInfo[]>> cache = new Dictionary<Type, Dictionary<string, MethodInfo[]>>();
 
 		static MethodInfo[] All(Type type, string name)
 		{
-			string key = type.FullName + ":" + name;
+			Dictionary<string, MethodInfo[]> methods;
+			if (!cache.TryGetValue(type, out methods))
+				cache[type] = methods = new Dictionary<string, MethodInfo[]>();
 			MethodInfo[] found;
-			if (!cache.TryGetValue(key, out found))
+			if (!methods.TryGetValue(name, out found))
 			{
 				List<MethodInfo> list = new List<MethodInfo>();
 				for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -397,7 +399,7 @@ namespace UnityEngine
 						if (m.Name == name && m.GetParameters().Length <= 1 && !list.Exists(o => o.GetBaseDefinition() == m.GetBaseDefinition()))
 							list.Add(m);
 				found = list.ToArray();
-				cache[key] = found;
+				methods[name] = found;
 			}
 			return found;
 		}

@@ -152,10 +152,7 @@ namespace UnityEngine
 		public void SetActiveRecursively(bool value)
 		{
 			foreach (Transform t in trans.Descendants())
-				if (t != trans)
-					t.gameObject.active = value;
-			SetActive(!value);
-			SetActive(value);
+				t.gameObject.SetActive(value);
 		}
 
 		public bool CompareTag(string t)

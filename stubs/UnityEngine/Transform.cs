@@ -27,21 +27,16 @@ namespace UnityEngine
 			{
 				Vector3 p = position;
 				Quaternion r = rotation;
-				SetParentRaw(value);
+				bool was = go.activeInHierarchy;
+				if (parentTrans != null)
+					parentTrans.children.Remove(this);
+				parentTrans = value;
+				if (value != null)
+					value.children.Add(this);
 				position = p;
 				rotation = r;
+				Engine.ActivationChanged(go, was);
 			}
-		}
-
-		internal void SetParentRaw(Transform value)
-		{
-			bool was = go.activeInHierarchy;
-			if (parentTrans != null)
-				parentTrans.children.Remove(this);
-			parentTrans = value;
-			if (value != null)
-				value.children.Add(this);
-			Engine.ActivationChanged(go, was);
 		}
 
 		public Transform root
