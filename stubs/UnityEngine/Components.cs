@@ -6,6 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	[System.Serializable]
 	public sealed class AnimationState
 	{
 		public float speed = 1;

@@ -538,6 +538,13 @@ namespace UnityEngine
 					copy.SetValue(Remap(a.GetValue(i), map), i);
 				return copy;
 			}
+			if (value is IDictionary && type.IsGenericType)
+			{
+				IDictionary copy = (IDictionary)Activator.CreateInstance(type);
+				foreach (DictionaryEntry e in (IDictionary)value)
+					copy.Add(e.Key, Remap(e.Value, map));
+				return copy;
+			}
 			if (value is IList && type.IsGenericType)
 			{
 				IList copy = (IList)Activator.CreateInstance(type);

@@ -227,18 +227,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			if (name.Contains("/"))
-			{
-				string[] parts = name.TrimStart('/').Split(new char[] { '/' }, 2);
-				foreach (GameObject go in Engine.objects)
-					if (go && go.activeInHierarchy && go.trans.parent == null && go.name == parts[0])
-					{
-						Transform t = go.trans.FindChild(parts[1]);
-						if (t != null && t.gameObject.activeInHierarchy)
-							return t.gameObject;
-					}
-				return null;
-			}
 			foreach (GameObject go in Engine.objects)
 				if (go && go.name == name && go.activeInHierarchy)
 					return go;
