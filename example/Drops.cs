@@ -82,7 +82,7 @@ public static class Drops
 		Put(Glass("Glass0"));
 		Put(Glass("Glass1"));
 		Put(Explosion());
-		Put(LockTarget());
+		Put(With<KV_LockTarget>("LockTarget"));
 		Put(Bullets.Player<PCBullet02>("PCBullet02", 5, holder));
 		Put(Bullets.Player<Bullet03>("Bullet03", 4, holder));
 		Put(Bullets.Player<PCBullet04>("PCBullet04", 6, holder));
@@ -93,12 +93,12 @@ public static class Drops
 			Put(Prop(props[i], i));
 		Put(Reward("Reward", "FireUp", "FireFull", "Blood", "Shield"));
 		Put(Reward("Reward1", "FireUp", "Wingman", "Life", "Wingman1"));
-		Put(Shield());
+		Put(With<PlaneShield>("ShieldObj"));
 		Put(ShieldWave());
 		Put(Skill());
 		Put(Planes.Wingman("Wingman0", holder));
 		Put(Planes.Wingman("WingmanR", holder));
-		Put(Cloud());
+		Put(With<KV_CloudMove>("Cloud"));
 	}
 
 	static void Put(GameObject go)
@@ -109,6 +109,14 @@ public static class Drops
 	static GameObject Go(string name)
 	{
 		return B.Go(name, holder);
+	}
+
+	// A prefab that is only its one script.
+	static GameObject With<T>(string name) where T : Component
+	{
+		GameObject go = Go(name);
+		B.Add<T>(go);
+		return go;
 	}
 
 	// A short-lived effect: TexEffects (its sound) and KV_Destroy (its end).
@@ -189,20 +197,6 @@ public static class Drops
 			r.Level[i] = new Level { Fire1Before = fire1Before, Fire1After = fire1After, FireS = fireS, Blood = blood, Shield = shield, Fire1Number = fire1Number };
 	}
 
-	static GameObject LockTarget()
-	{
-		GameObject go = Go("LockTarget");
-		B.Add<KV_LockTarget>(go);
-		return go;
-	}
-
-	static GameObject Shield()
-	{
-		GameObject go = Go("ShieldObj");
-		B.Add<PlaneShield>(go);
-		return go;
-	}
-
 	// The wave when the shield turns the NPC bullets into gold: its ring shows after 0.2 s.
 	static GameObject ShieldWave()
 	{
@@ -222,13 +216,6 @@ public static class Drops
 		go.transform.position = new Vector3(0, -30, -40);
 		B.Add<Skill01>(go);
 		B.Add<Skill02>(go);
-		return go;
-	}
-
-	static GameObject Cloud()
-	{
-		GameObject go = Go("Cloud");
-		B.Add<KV_CloudMove>(go);
 		return go;
 	}
 }

@@ -90,7 +90,7 @@ public static class Levels
 	{
 		GameObject go = B.Go(tag, control, tag);
 		go.transform.localPosition = new Vector3(0, -50, z);
-		B.Box(go, new Vector3(300, 100, 4)).isTrigger = true;
+		B.Box(go, new Vector3(300, 100, 4));
 	}
 
 	// GeomorphicCycle: pieces of ground 120 long. Each piece's Collision slab at its far end tells the cycle to lay

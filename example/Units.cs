@@ -107,33 +107,36 @@ public static class Units
 		GameObject go = B.Go(name, parent);
 		go.transform.position = pos;
 		go.transform.eulerAngles = new Vector3(0, yaw, 0);
-		B.Box(go, new Vector3(4, 4, 4)).isTrigger = true;
+		B.Box(go, new Vector3(4, 4, 4));
 		T c = B.Add<T>(go);
 		c.enabled = false;
 		return c;
 	}
 
+	// A CreateTank spot of the type (1 tank, 2 battery) with its flower.
+	static CreateTank TankSpot(string name, Transform parent, Transform prefab, Vector3 pos, int type)
+	{
+		CreateTank c = Spot<CreateTank>(name, parent, pos, 180);
+		c.prefab = prefab;
+		c.createType = type;
+		c.screenPos = 0.95f;
+		c.flower = Flower(B.Go("Flower", c.transform), null, false, 1, 3);
+		return c;
+	}
+
 	static void Tank(Transform parent, Transform prefab, Vector3 pos, Vector3 p1, Vector3 p2)
 	{
-		CreateTank c = Spot<CreateTank>("CreateTank", parent, pos, 180);
-		c.prefab = prefab;
-		c.createType = 1;
+		CreateTank c = TankSpot("CreateTank", parent, prefab, pos, 1);
 		c.moveSpeed = 4;
-		c.screenPos = 0.95f;
 		c.movePos = new Transform[] { Point(c.transform, p1), Point(c.transform, p2) };
-		c.flower = Flower(B.Go("Flower", c.transform), null, false, 1, 3);
 	}
 
 	static void Battery(Transform parent, Transform prefab, Vector3 pos, bool lookPC)
 	{
-		CreateTank c = Spot<CreateTank>("CreateBattery", parent, pos, 180);
-		c.prefab = prefab;
-		c.createType = 2;
-		c.screenPos = 0.95f;
+		CreateTank c = TankSpot("CreateBattery", parent, prefab, pos, 2);
 		c.movePos = new Transform[0];
 		c.isLookPC = lookPC;
 		c.thisAngle = 90;
-		c.flower = Flower(B.Go("Flower", c.transform), null, false, 1, 3);
 	}
 
 	// A boat sails up the screen, slower than the flight.

@@ -14,7 +14,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60;
 		public bool orthographic;
-		public float orthographicSize = 1;
 
 		public static Camera main
 		{
@@ -27,9 +26,10 @@ namespace UnityEngine
 
 		public static Camera mainCamera { get { return main; } }
 
+		// An orthographic view spans one unit each side of its centre (Unity's default size).
 		float HalfHeight(float depth)
 		{
-			return orthographic ? orthographicSize : depth * (float)Math.Tan(fieldOfView * Math.PI / 360);
+			return orthographic ? 1 : depth * (float)Math.Tan(fieldOfView * Math.PI / 360);
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 p)

@@ -34,13 +34,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool Play()
-		{
-			foreach (string name in clips.Keys)
-				return Play(name);
-			return false;
-		}
-
 		public bool Play(string name)
 		{
 			current = name;
@@ -122,7 +115,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material material;
 		public Material sharedMaterial;
 	}

@@ -509,7 +509,7 @@ namespace UnityEngine
 		{
 			if (f.IsStatic || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false))
 				return false;
-			return f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.DeclaringType.Assembly == typeof(Cloner).Assembly;
+			return f.IsPublic || f.DeclaringType.Assembly == typeof(Cloner).Assembly;
 		}
 
 		static void CopyFields(object from, object to, Dictionary<object, object> map)

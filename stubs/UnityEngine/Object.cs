@@ -78,11 +78,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
-			GameObject go = obj as GameObject;
-			if (go == null && obj is Component)
-				go = ((Component)obj).gameObject;
-			if (go != null)
-				go.transform.root.gameObject.keep = true;
+			((GameObject)obj).transform.root.gameObject.keep = true;
 		}
 
 		public static Object FindObjectOfType(Type type)
@@ -111,10 +107,6 @@ namespace UnityEngine
 		internal string objTag = "Untagged";
 		internal int objLayer;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -130,7 +122,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return trans; } }
-		public GameObject gameObject { get { return this; } }
 		public string tag { get { return objTag; } set { objTag = value; } }
 		public int layer { get { return objLayer; } set { objLayer = value; } }
 		public bool activeSelf { get { return active; } }
@@ -295,13 +286,11 @@ namespace UnityEngine
 		public Animation animation { get { return go.animation; } }
 		public AudioSource audio { get { return go.audio; } }
 		public Renderer renderer { get { return go.renderer; } }
-		public Collider collider { get { return go.collider; } }
 		public ParticleEmitter particleEmitter { get { return go.particleEmitter; } }
 
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-		public void SendMessageUpwards(string methodName) { go.SendMessageUpwards(methodName); }
 	}
 
 	public class Behaviour : Component
@@ -383,9 +372,6 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class HideInInspector : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public class ExecuteInEditMode : Attribute { }

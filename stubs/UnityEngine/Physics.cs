@@ -9,7 +9,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 
 		internal virtual bool Bounds(out Vector3 min, out Vector3 max)
 		{
