@@ -46,6 +46,9 @@ public static class Game
 					GameObject go = Active(a[1]);
 					if (go == null)
 						return "no active object " + a[1] + "\n" + Status();
+					BoxCollider box = go.GetComponent<BoxCollider>();
+					if (box == null || !box.enabled)
+						return "no enabled collider on " + a[1] + "\n" + Status();
 					go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 					if (a[0] == "drag")
 						go.SendMessage("OnDrag", new Vector2(F(a[2]), 0), SendMessageOptions.DontRequireReceiver);

@@ -297,6 +297,9 @@ public class MenuTests
 		Assert.Equal(UIManager.UISTATE.MainMenu, UI.uiState);
 		Assert.False(Shows("GameRun"));
 		Assert.Null(GameObject.FindGameObjectWithTag("Control"));
+		Do("click 1", "wait 5");
+		Assert.True(Shows("SelectPlane"));
+		Assert.NotNull(Game.Active("HintArrowsR"));
 	}
 
 	[Fact]

@@ -8,7 +8,7 @@ public class PaymentTests
 	static void Do(params string[] lines) { foreach (string line in lines) Game.Do(line); }
 	static UIManager UI { get { return UIManager.UIManagerScript; } }
 
-	// Plays level 1 with no bombs left, the teaching done.
+	// Plays level 1 with no bombs left, the teaching done, the bomb's cool-down after the plane's birth over.
 	static void ToPlay()
 	{
 		TestHost.Boot();
@@ -16,6 +16,7 @@ public class PaymentTests
 		UIManager.IntTeach = 2;
 		Do("click Confirm", "wait 1", "click Confirm", "wait 2", "click Start", "wait 1");
 		Assert.Equal(UIManager.UISTATE.GameRun, UI.uiState);
+		Assert.True(Pilot.Until(() => GameRun.game_run.propBox[0].enabled, 6));
 		UIManager.skillNum[0] = 0;
 	}
 

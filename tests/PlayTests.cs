@@ -228,6 +228,8 @@ public class PlayTests
 		Assert.Equal(2, UIManager.IntTeach);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(bombs, (int)UIManager.skillNum[0]);
+		Assert.Contains("no enabled collider", Game.Do("click Skill01"));
+		Assert.Equal(bombs, (int)UIManager.skillNum[0]);
 		Assert.True(Pilot.Until(() => PCManager.pcSkill, 3));
 		Game.Wait(1);
 		Assert.True(Kills() >= killed + planes);
