@@ -129,7 +129,7 @@ public static class Bosses
 		float[] at = { 1.4f, 1.4f, 1.3f, 1.3f, 1.3f, 1.1f, 1.1f, 1.1f, 0.9f, 0.9f };
 		for (int i = 0; i < 10; i++)
 		{
-			float x = i == 3 || i == 7 ? 0 : (i % 2 == 0 ? -9 : 9);
+			float x = i == 3 || i == 7 ? 0 : (i % 2 == 0 && i != 4 ? -9 : 9);
 			b.obj[i] = Part(b, i, "BOSS09_" + i, new Vector3(x, 0, Z(0.7f, 65) - Z(at[i], 65)), 25);
 			b.axi[i] = b.obj[i].transform.Find("Axis");
 		}

@@ -37,7 +37,7 @@ using UnityEngine; public class Boss11 : Boss
     {
         if (UIManager.UIManagerScript.uiState == UIManager.UISTATE.GameRun)
         {
-            if (state != "dead" && state!= "waitDestroy" && state != "move")
+            if (state != "dead" && state != "dead1" && state!= "waitDestroy" && state != "move")
             {
                 if (boss.currentBlood / boss.maxBlood < 0.3f)
                 {

@@ -102,6 +102,7 @@ public class NpcPlane : MonoBehaviour
                 return;
             }
             UIManager.AddEnemy(id);
+            CancelInvoke("CheckInScreen");
             StopCoroutine("FlashChange");
             UIManager.AddScore(20);
             if (explosion)

@@ -83,6 +83,7 @@ public class NpcPlane01 : NpcPlane
                     break;
                 case "destroy":
                     Fall();
+                    Move();
                     break;
                 case "destroy1":
                     Destroy(thisTransform.parent.gameObject);

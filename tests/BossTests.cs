@@ -160,8 +160,14 @@ public class BossTests
 	public void Boss09OpensFourPairsOfGunsAsTheFlightCatchesUp()
 	{
 		float fastest = 0;
-		List<string> rounds = Fight(1, true, () => fastest = Math.Max(fastest, UI.controlScript.moveSpeed));
+		bool apart = true;
+		List<string> rounds = Fight(1, true, () =>
+		{
+			fastest = Math.Max(fastest, UI.controlScript.moveSpeed);
+			apart &= UIManager.npcBoss.Length < 2 || UIManager.npcBoss[0].position != UIManager.npcBoss[1].position;
+		});
 		Assert.Equal(new[] { "BOSS09_0,BOSS09_1", "BOSS09_2,BOSS09_4", "BOSS09_5,BOSS09_6", "BOSS09_8,BOSS09_9" }, rounds);
+		Assert.True(apart);
 		Assert.Equal(15, fastest);
 		Assert.Equal(6, UI.controlScript.moveSpeed);
 	}
@@ -170,14 +176,17 @@ public class BossTests
 	public void Boss11StopsTheFlightOpensItsGunInTurnsAndDiesWithItsBody()
 	{
 		float slowest = 99;
-		bool opened = false;
+		bool opened = false, firesDead = false;
 		List<string> rounds = Fight(2, false, () =>
 		{
 			slowest = Math.Min(slowest, UI.controlScript.moveSpeed);
 			opened |= Pilot.Parts().Exists(p => p.name == "BOSS11_01");
+			Boss11 boss = (Boss11)Pilot.Boss;
+			firesDead |= boss != null && boss.boss.currentBlood <= 0 && Array.Exists(boss.flower, f => f.enabled);
 		});
 		Assert.Equal(0, slowest);
 		Assert.True(opened);
+		Assert.False(firesDead);
 		Assert.True(GameObject.Find("BOSS11_06").GetComponent<BoxCollision>().currentBlood <= 0);
 	}
 
@@ -287,6 +296,39 @@ public class BossTests
 		Game.Wait(0.1f);
 		Assert.True(UIManager.IsGameWin);
 		Assert.True(Pilot.Until(Pilot.Won, 9));
+	}
+
+	[Fact]
+	public void AGunTurnedOffAndOnAgainFiresAtItsOwnRate()
+	{
+		Pilot.Start(0);
+		GameObject gun = new GameObject("Gun");
+		gun.transform.position = new Vector3(300, 50, 0);
+		PCFlower01 flower = Units.Flower(gun, new[] { gun.transform }, true, 1, 1);
+		Transform pool = GameObject.Find("ObjectBuffer").transform.Find("NpcBullet");
+		Func<int> fired = () =>
+		{
+			int n = 0;
+			List<Transform> was = new List<Transform>();
+			for (int i = 0; i < 90; i++)
+			{
+				Game.Wait(1 / 30f);
+				foreach (Transform b in pool)
+					if (b.gameObject.activeSelf && !was.Contains(b) && Vector3.Distance(b.position, gun.transform.position) < 5)
+						n++;
+				was = new List<Transform>();
+				foreach (Transform b in pool)
+					if (b.gameObject.activeSelf)
+						was.Add(b);
+			}
+			return n;
+		};
+		int rate = fired();
+		Assert.InRange(rate, 2, 3);
+		flower.enabled = false;
+		Game.Wait(0.5f);
+		flower.enabled = true;
+		Assert.Equal(rate, fired());
 	}
 
 	[Fact]

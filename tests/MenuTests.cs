@@ -134,6 +134,13 @@ public class MenuTests
 		Assert.Equal(2100, (int)UIManager.golds);
 		Assert.Contains("100", UIManager.MessageString);
 		Assert.Null(Game.Active("GetCoins"));
+		// Past the three first gifts, once the next wait would pass an hour: 20000 gold and the hour's cap, no more.
+		UIManager.getGiftIndex = 3;
+		UIManager.getGiftTime = new int[] { 1200, 1200, 1200 };
+		UIManager.giftTime = 0;
+		Do("wait 0.1", "click GetCoins");
+		Assert.Equal(22100, (int)UIManager.golds);
+		Assert.Equal(3599, UIManager.giftTime);
 		Do("click Return", "wait 2");
 		Assert.True(Shows("MainMenu"));
 		Assert.False(Shows("Gift"));
@@ -161,6 +168,10 @@ public class MenuTests
 		Assert.Equal("第八关简单难度通\n关后开启", UIManager.MessageString);
 		Do("click Hard");
 		Assert.Equal("第八关普通难度通\n关后开启", UIManager.MessageString);
+		UIManager.FacilityValue = 3;
+		Do("click Hard");
+		Assert.Equal("Light", Game.Active("Hard").GetComponent<UISprite>().spriteName);
+		Assert.Equal("Dark", Game.Active("Normal").GetComponent<UISprite>().spriteName);
 
 		Do("click Return", "wait 1");
 		Assert.Equal(UIManager.UISTATE.SelectPlane, UI.uiState);
@@ -199,7 +210,7 @@ public class MenuTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Shows("GameRun"));
 		Assert.NotNull(PCManager.PCManagerScript.pcObj);
-		Assert.Equal("2", Label("lifeLabel"));
+		Assert.Equal("X2", Label("lifeLabel"));
 	}
 
 	[Fact]

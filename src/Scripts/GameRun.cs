@@ -89,7 +89,7 @@ public class GameRun : MonoBehaviour
         goldLabel.text = curGold.ToString();
         scoreLabel.text = curScore.ToString();
         curLife = PCManager.life;
-        lifeLabel.text = curLife.ToString();
+        lifeLabel.text = "X" + curLife.ToString();
         ChangeSkillNum();
         ChangeFireType();
 

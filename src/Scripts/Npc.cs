@@ -92,6 +92,7 @@ public class Npc : MonoBehaviour {
 			}else return;
 			
 			UIManager.AddEnemy(id);
+			CancelInvoke("CheckInScreen");
 			StopCoroutine("FlashChange");
 			if(explosion)Instantiate(explosion, explosionPos.position, Quaternion.identity);
 			if(reward){

@@ -111,6 +111,7 @@ public class NpcBoat : MonoBehaviour {
 				state = "dead";
 				break;
 			case "dead":
+				CancelInvoke("CheckInScreen");
 				if(inScreen){
 					inScreen = false;
 					UIManager.ScreenNpcNum--;

@@ -98,7 +98,7 @@ public class SelectLevels : MonoBehaviour {
 			UIManager.gameFacilityValue = 1;
 			GameFacilityObj.SetActive(false);
 		}else{
-			for(int i = 0; i < 2; i++){
+			for(int i = 0; i < 3; i++){
 				if(i == UIManager.gameFacilityValue - 1){
 					facility[i].spriteName = "Light";
 				}else{

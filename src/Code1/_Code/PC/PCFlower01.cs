@@ -8,7 +8,8 @@ public class PCFlower01 : FlowerAttribute {
 	}
 
 	public void OnEnable(){
-		StartCoroutine(Flower());
+		StopCoroutine("Flower");
+		StartCoroutine("Flower");
 	}
 	
 	IEnumerator Flower() {
@@ -23,6 +24,6 @@ public class PCFlower01 : FlowerAttribute {
 			yield return new WaitForSeconds(numTime);
 		}
 		yield return new WaitForSeconds(intervalTime);
-		StartCoroutine(Flower());
+		StartCoroutine("Flower");
 	}
 }

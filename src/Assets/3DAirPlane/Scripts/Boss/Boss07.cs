@@ -32,7 +32,7 @@ public class Boss07 : Boss {
 		}
 		else if (name == "BOSS07_03")
 		{
-			anima[2].Stop("Rotate02");
+			anima[2].Stop("Rotate01");
 			flower[18].enabled = false;
 		}
 		else if (name == "BOSS07_02")

@@ -86,19 +86,21 @@ public class Gift : MonoBehaviour
 				UIManager.AddGold(addCoins);
 				UIManager.SetMessage("恭喜获得" + addCoins + "金币,下次可以获得" + addCoins + "金币");
 			}
+			else
+			{
+				UIManager.giftTime = UIManager.getGiftTime[0] + UIManager.getGiftTime[1] + UIManager.getGiftTime[2];
+				UIManager.getGiftTime[0] = UIManager.getGiftTime[1];
+				UIManager.getGiftTime[1] = UIManager.getGiftTime[2];
+				UIManager.getGiftTime[2] = UIManager.giftTime;
+				coins = UIManager.getGiftCoins[0] + UIManager.getGiftCoins[1] + UIManager.getGiftCoins[2];
+				UIManager.AddGold(coins);
+				UIManager.getGiftCoins[0] = UIManager.getGiftCoins[1];
+				UIManager.getGiftCoins[1] = UIManager.getGiftCoins[2];
+				UIManager.getGiftCoins[2] = coins;
 			
-			UIManager.giftTime = UIManager.getGiftTime[0] + UIManager.getGiftTime[1] + UIManager.getGiftTime[2];
-			UIManager.getGiftTime[0] = UIManager.getGiftTime[1];
-			UIManager.getGiftTime[1] = UIManager.getGiftTime[2];
-			UIManager.getGiftTime[2] = UIManager.giftTime;
-			coins = UIManager.getGiftCoins[0] + UIManager.getGiftCoins[1] + UIManager.getGiftCoins[2];
-			UIManager.AddGold(coins);
-			UIManager.getGiftCoins[0] = UIManager.getGiftCoins[1];
-			UIManager.getGiftCoins[1] = UIManager.getGiftCoins[2];
-			UIManager.getGiftCoins[2] = coins;
-			
-			coins1 = UIManager.getGiftCoins[0] + UIManager.getGiftCoins[1] + UIManager.getGiftCoins[2];
-			UIManager.SetMessage("恭喜获得" + coins + "金币,下次可以获得" + coins1 + "金币");
+				coins1 = UIManager.getGiftCoins[0] + UIManager.getGiftCoins[1] + UIManager.getGiftCoins[2];
+				UIManager.SetMessage("恭喜获得" + coins + "金币,下次可以获得" + coins1 + "金币");
+			}
 		}
 	
 		Init();
