@@ -313,13 +313,15 @@ public class BossTests
 			for (int i = 0; i < 90; i++)
 			{
 				Game.Wait(1 / 30f);
-				foreach (Transform b in pool)
-					if (b.gameObject.activeSelf && !was.Contains(b) && Vector3.Distance(b.position, gun.transform.position) < 5)
-						n++;
-				was = new List<Transform>();
+				List<Transform> now = new List<Transform>();
 				foreach (Transform b in pool)
 					if (b.gameObject.activeSelf)
-						was.Add(b);
+					{
+						now.Add(b);
+						if (!was.Contains(b) && Vector3.Distance(b.position, gun.transform.position) < 5)
+							n++;
+					}
+				was = now;
 			}
 			return n;
 		};
