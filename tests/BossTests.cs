@@ -305,7 +305,7 @@ public class BossTests
 		GameObject gun = new GameObject("Gun");
 		gun.transform.position = new Vector3(300, 50, 0);
 		PCFlower01 flower = Units.Flower(gun, new[] { gun.transform }, true, 1, 1);
-		Transform pool = GameObject.Find("ObjectBuffer").transform.Find("NpcBullet");
+		Transform pool = PlayTests.Pool("NpcBullet");
 		Func<int> fired = () =>
 		{
 			int n = 0;

@@ -48,7 +48,7 @@ public class PlayTests
 		Game.Wait(0.1f);
 	}
 
-	static Transform Pool(string prefab) { return GameObject.Find("ObjectBuffer").transform.Find(prefab); }
+	internal static Transform Pool(string prefab) { return GameObject.Find("ObjectBuffer").transform.Find(prefab); }
 
 	static int Active(string prefab)
 	{
