@@ -1,4 +1,4 @@
-// Bosses (design.md job 10): each level's boss fought from the example's menus to the won screen, then the rules.
+// Bosses: each level's boss fought from the example's menus to the won screen, then the rules.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The menus through the example's host, as a player taps them (design.md jobs 1-5, 11-14), then their rules.
+// The menus through the example's host, as a player taps them, then their rules.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// The PaymentJoy stand-in through the game's own code (issue 4): every purchase comes back unpaid on a later
+// The PaymentJoy stand-in through the game's own code: every purchase comes back unpaid on a later
 // frame unless the test itself answers it paid. (Resurgence and quit: MenuTests.)
 using UnityEngine;
 using Xunit;

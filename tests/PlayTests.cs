@@ -1,4 +1,4 @@
-// Play in the example's level (design.md jobs 6, 7, 8) through the example's host, then the rules they rest on.
+// Play in the example's level through the example's host, then the rules they rest on.
 using System;
 using UnityEngine;
 using Xunit;

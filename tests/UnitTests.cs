@@ -1,4 +1,4 @@
-// Ground and sea units (design.md job 9) in the example's level, then the rules of Npc and NpcBoat.
+// Ground and sea units in the example's level, then the rules of Npc and NpcBoat.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
