@@ -142,7 +142,7 @@ public class NpcPlane : MonoBehaviour
     {
         ray = new Ray(UIManager.UIManagerScript.gameCameraTrans.position, targetPos - UIManager.UIManagerScript.gameCameraTrans.position);
         a = Vector3.Angle(ray.direction, -Vector3.up);
-        return ray.GetPoint(UIManager.h/Mathf.Cos(a / 180f *3.1415927f));
+        return ray.GetPoint(UIManager.h/Mathf.Cos(a / 180f * Mathf.PI));
     }
     void Flash()
     {

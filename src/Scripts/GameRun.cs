@@ -104,10 +104,9 @@ public class GameRun : MonoBehaviour
 
         UIManager.IsTeach = true;
     }
-    int i;
     void ChangePropState()
     {
-        for (i = 0; i < propWaitSprite.Length; i++)
+        for (int i = 0; i < propWaitSprite.Length; i++)
         {
             if (propWaitSprite[i].fillAmount > 0)
             {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SocialPlatforms.GameCenter;
 using UnityEngine.SocialPlatforms;
-using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
 public class Pause : MonoBehaviour {
 	//动画组

@@ -186,9 +186,9 @@ public class SelectLevels : MonoBehaviour {
 			ComingSoonObj.SetActive(false);
 			for(int i = 0; i < 4; i++){
 				if(UIManager.EndlessRank[i] < 216000){
-					Hour = (int)UIManager.EndlessRank[i]/3600;
-					Min = (int)UIManager.EndlessRank[i]/60%60;
-					Sec = (int)UIManager.EndlessRank[i]%60;
+					Hour = UIManager.EndlessRank[i]/3600;
+					Min = UIManager.EndlessRank[i]/60%60;
+					Sec = UIManager.EndlessRank[i]%60;
 				}else{
 					Hour = 59;
 					Min = 59;
@@ -316,7 +316,6 @@ public class SelectLevels : MonoBehaviour {
 	void SetData(){
 		//判断是否胜利
 		UIManager.IsGameWin = false;
-		int pc = PCManager.PCManagerScript.currentPC;
 		PCManager.PCManagerScript.pc[PCManager.PCManagerScript.currentPC].fireLevel = PCManager.PCManagerScript.GetInitialFire();
 		//连击点
 		UIManager.comboPoint = 0;
@@ -328,7 +327,7 @@ public class SelectLevels : MonoBehaviour {
 		UIManager.Fire1Number = 0;
 		//地面单位
 		UIManager.HurtNumber = 0;
-		if((int)PCManager.life < 2){
+		if(PCManager.life < 2){
 			PCManager.life = 2;
 		}
 		

@@ -6,7 +6,7 @@ public class PlaneCtrl : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		BiLi = (float)Screen.height / (float)Screen.width;
+		BiLi = (float)Screen.height / Screen.width;
 
 		thisTransform = transform;
 

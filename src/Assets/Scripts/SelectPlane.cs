@@ -130,7 +130,7 @@ public class SelectPlane : MonoBehaviour
 
 
 
-		curCoins = (int)UIManager.golds;
+		curCoins = UIManager.golds;
 		coinsLabel.text = curCoins.ToString ();
 
 
@@ -288,8 +288,8 @@ public class SelectPlane : MonoBehaviour
 
 	void ChangeCoins ()
 	{
-		if (curCoins != (int)UIManager.golds) {
-			curCoins = (int)UIManager.golds;
+		if (curCoins != UIManager.golds) {
+			curCoins = UIManager.golds;
 			coinsLabel.text = curCoins.ToString ();
 		}
 	}

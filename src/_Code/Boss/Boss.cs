@@ -78,8 +78,7 @@ public class Boss : MonoBehaviour {
 	public Vector3 Perspective(Vector3 targetPos){
 		ray = new Ray(UIManager.UIManagerScript.gameCameraTrans.position, targetPos-UIManager.UIManagerScript.gameCameraTrans.position);
 		a = Vector3.Angle(ray.direction, Vector3.down);
-		Vector3 pos = ray.GetPoint(UIManager.h/Mathf.Cos(a/180.0f*Mathf.PI));
-		return pos;
+		return ray.GetPoint(UIManager.h/Mathf.Cos(a/180.0f*Mathf.PI));
 	}
 	
 	Ray ray;

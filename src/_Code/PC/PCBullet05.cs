@@ -74,10 +74,6 @@ public class PCBullet05 : MonoBehaviour {
 		}
 		
 		if(PCManager.PCManagerScript.pcObj==null) return;
-		
-		Ray ray = new Ray(UIManager.UIManagerScript.gameCameraTrans.position, PCManager.PCManagerScript.pcObj.position-UIManager.UIManagerScript.gameCameraTrans.position);
-		float angle = Vector3.Angle(ray.direction, Vector3.down);
-		Vector3 pos = ray.GetPoint(100/Mathf.Cos(angle/180.0f*Mathf.PI));
 	
 		if(Count2!=0){
 			target = planeProList[Random.Range(0,Count2)].GetChild(0);
@@ -109,8 +105,7 @@ public class PCBullet05 : MonoBehaviour {
 			float angle = Vector3.Angle(ray.direction, Vector3.down);
 			Vector3 pos = ray.GetPoint(40/Mathf.Cos(angle/180.0f*Mathf.PI));
 			
-			Quaternion tempQuaternion = Quaternion.LookRotation(pos-thisTrans.position);
-			thisTrans.rotation = tempQuaternion;
+			thisTrans.rotation = Quaternion.LookRotation(pos-thisTrans.position);
 		}else{
 			thisTrans.eulerAngles = new Vector3(0,thisTrans.eulerAngles.y,0);
 		}

@@ -461,8 +461,6 @@ public class UIManager : MonoBehaviour
 	{
 		SaveData ();
 
-        int gold = PlayerPrefs.GetInt("golds", 0);
-
         PaymentUnityDemo.ExitGame();
 	}
 	

@@ -42,12 +42,12 @@ public class Boss06 : Boss {
 				}
 				break;
 			case "shoot1" :
-				if ((float)maxBlood / (float)blood < 0.3f) {
+				if ((float)maxBlood / blood < 0.3f) {
 					flower[0].enabled = true;
 					flower[1].enabled = true;
-				} else if ((float)maxBlood / (float)blood <0.5f) {
+				} else if ((float)maxBlood / blood <0.5f) {
 					flower[1].enabled = false;
-				} else if((float)maxBlood / (float)blood < 0.7f){
+				} else if((float)maxBlood / blood < 0.7f){
 					flower[0].enabled = false;
 					flower[1].enabled = true;
 				}
