@@ -55,7 +55,7 @@ public class PCManager : MonoBehaviour
     public static bool IsRebirth=false;
     public GameObject[] GlassBroken;
     private float InvincibleTime=0;
-    private float SkillIncincibleTime = 0;
+    private float SkillInvincibleTime = 0;
     private bool IsInvincible = false;
     private bool isSkillInvincible = false;
 
@@ -196,14 +196,14 @@ public class PCManager : MonoBehaviour
             }
             if (isSkillInvincible)
             {
-                if (SkillIncincibleTime < 2f)
+                if (SkillInvincibleTime < 2f)
                 {
-                    SkillIncincibleTime += Time.deltaTime;
+                    SkillInvincibleTime += Time.deltaTime;
                 }
                 else
                 {
                     isSkillInvincible = false;
-                    SkillIncincibleTime = 0;
+                    SkillInvincibleTime = 0;
                 }
             }
             if (!canFireMaxEffect)
@@ -220,11 +220,11 @@ public class PCManager : MonoBehaviour
             }
             if (pc[currentPC].fireLevel == 4)
             {
-                b += Time.deltaTime;
-                if (b > 0.1)
+                baoZouClipTime += Time.deltaTime;
+                if (baoZouClipTime > 0.1)
                 {
                     UIManager.PlaySound(BaoZouClip, 1.0f);
-                    b = 0;
+                    baoZouClipTime = 0;
                 }
             }
             switch (pcState)
@@ -346,14 +346,14 @@ public class PCManager : MonoBehaviour
     }
 
     /*--飞机重生--*/
-    private float w;
+    private float rebirthTime;
     private void PlaneRebirth()
     {
-        w += Time.deltaTime;
-        if (w > 2.5)
+        rebirthTime += Time.deltaTime;
+        if (rebirthTime > 2.5)
         {
             pcState = PCSTATE.birth;
-            w = 0;
+            rebirthTime = 0;
         }
     }
 
@@ -481,7 +481,7 @@ public class PCManager : MonoBehaviour
             WingmanTime = 7f;
         }
     }
-    private float b;
+    private float baoZouClipTime;
     public void FireUp()//子弹变强
     {
         if (pc[currentPC].fireLevel < 4)
@@ -571,18 +571,18 @@ public class PCManager : MonoBehaviour
         {
             skill = Instantiate(pc[currentPC].PCSkillPrefab, UIManager.UIManagerScript.control.position +
             pc[currentPC].PCSkillPrefab.transform.position, Quaternion.identity) as GameObject;
-            StartCoroutine(SkillShack());
+            StartCoroutine(SkillShake());
         }
         else
         {
             skill.transform.position = UIManager.UIManagerScript.control.position +
             pc[currentPC].PCSkillPrefab.transform.position;
             skill.SetActiveRecursively(true);
-            StartCoroutine(SkillShack());
+            StartCoroutine(SkillShake());
         }
     }
 
-    IEnumerator SkillShack()
+    IEnumerator SkillShake()
     {
         yield return new WaitForSeconds(1);
         GameRun.game_run.SetCameraOffset();

@@ -39,7 +39,7 @@ public class GameRun : MonoBehaviour
     int curBlood;
     int curGold;
     int curScore;
-    float boodTime = 10;
+    float bloodTime = 10;
     //  技能键 大炸弹，保护圈，核弹，cos
     public BoxCollider[] propBox;
     public UISprite[] propWaitSprite;
@@ -194,11 +194,11 @@ public class GameRun : MonoBehaviour
     {
         if (PCManager.blood <= 15)
         {
-            boodTime += Time.deltaTime;
-            if (boodTime >= 10)
+            bloodTime += Time.deltaTime;
+            if (bloodTime >= 10)
             {
                 skillTip02 = false;
-                boodTime = 0;
+                bloodTime = 0;
             }
             if (skillTip02)
             {
@@ -504,29 +504,29 @@ public class GameRun : MonoBehaviour
 
     public void SetCameraOffset()
     {
-        if (!UIManager.isGameRunUIShack)
+        if (!UIManager.isGameRunUIShake)
         {
             TempV3 = thisTransform.localPosition;
             StartCoroutine(CameraOffseting());
-            UIManager.isGameRunUIShack = true;
+            UIManager.isGameRunUIShake = true;
         }
         else
         {
-            iUIShackTime = 0;
+            iUIShakeTime = 0;
         }
 
     }
 
-    int iUIShackTime;
+    int iUIShakeTime;
 
     public IEnumerator CameraOffseting()
     {
-        iUIShackTime = 0;
-        while (iUIShackTime < 10)
+        iUIShakeTime = 0;
+        while (iUIShakeTime < 10)
         {
             TweenPosition.Begin(gameObject, 0.02f, new Vector3(TempV3.x + Random.Range(-5, 5), TempV3.y + Random.Range(-5, 5), TempV3.z));
             yield return new WaitForSeconds(0.02f);
-            iUIShackTime++;
+            iUIShakeTime++;
         }
         StartCoroutine(SetCameraRecover(0));
 
@@ -538,6 +538,6 @@ public class GameRun : MonoBehaviour
         TweenPosition.Begin(gameObject, 0.1f, TempV3);
         yield return new WaitForSeconds(0.1f);
 
-        UIManager.isGameRunUIShack = false;
+        UIManager.isGameRunUIShake = false;
     }
 }

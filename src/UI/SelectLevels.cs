@@ -66,7 +66,7 @@ public class SelectLevels : MonoBehaviour {
 		SetCurLevelID();
 		ViewUICamera.transform.localPosition = Grid.transform.FindChild(UIManager.curLevelID.ToString()).transform.localPosition;
 		Grid.transform.FindChild(UIManager.curLevelID.ToString()).transform.localScale = Vector3.one;
-		RefrashPoint(UIManager.curLevelID);
+		RefreshPoint(UIManager.curLevelID);
 		curButton = "init";
 		levelChange();
 		ChangeFacility();
@@ -121,7 +121,7 @@ public class SelectLevels : MonoBehaviour {
 		if(UIManager.curLevelID < 9){
 			UIManager.curLevelID ++;
 			ChangeFacility();
-			RefrashPoint(UIManager.curLevelID);
+			RefreshPoint(UIManager.curLevelID);
 			TweenPosition.Begin(ViewUICamera, 0.5f, Grid.transform.FindChild(UIManager.curLevelID.ToString()).transform.localPosition).method = UITweener.Method.EaseInOut;
 			TweenScale.Begin(Grid.transform.FindChild((UIManager.curLevelID - 1).ToString()).gameObject, 0.5f, new Vector3(0.8f, 0.8f, 0.8f)).method = UITweener.Method.EaseInOut;
 			TweenScale.Begin(Grid.transform.FindChild(UIManager.curLevelID.ToString()).gameObject, 0.5f, new Vector3(1.0f, 1.0f, 1.0f)).method = UITweener.Method.EaseInOut;
@@ -132,7 +132,7 @@ public class SelectLevels : MonoBehaviour {
 		if(UIManager.curLevelID > 0){
 			UIManager.curLevelID --;
 			ChangeFacility();
-			RefrashPoint(UIManager.curLevelID);
+			RefreshPoint(UIManager.curLevelID);
 			TweenPosition.Begin(ViewUICamera, 0.5f, Grid.transform.FindChild(UIManager.curLevelID.ToString()).transform.localPosition).method = UITweener.Method.EaseInOut;
 			TweenScale.Begin(Grid.transform.FindChild((UIManager.curLevelID + 1).ToString()).gameObject, 0.5f, new Vector3(0.8f, 0.8f, 0.8f)).method = UITweener.Method.EaseInOut;
 			TweenScale.Begin(Grid.transform.FindChild(UIManager.curLevelID.ToString()).gameObject, 0.5f, new Vector3(1.0f, 1.0f, 1.0f)).method = UITweener.Method.EaseInOut;
@@ -140,7 +140,7 @@ public class SelectLevels : MonoBehaviour {
 	}
 	
 	
-	void RefrashPoint(int curLevelID){
+	void RefreshPoint(int curLevelID){
 		for(int i = 0; i < Points.Length; i++){
 			Points[i].spriteName = "blackPoint";
 		}

@@ -97,8 +97,8 @@ public class UIManager : MonoBehaviour
 	static public int FacilityValue = 1;
 
 	static public bool isGameBegin = true;
-	static public bool isCameraShack = false;
-	static public bool isGameRunUIShack = false;
+	static public bool isCameraShake = false;
+	static public bool isGameRunUIShake = false;
 
 	static public int GameQuality = 0;
 	static public int[] enemyNum = new int [6];
@@ -609,10 +609,10 @@ public class UIManager : MonoBehaviour
     private Vector3 TempV3;
     public void SetCameraFall()
     {
-        if (!UIManager.isCameraShack)
+        if (!UIManager.isCameraShake)
         {
             TempV3 = gameCameraTrans.localPosition;
-            UIManager.isCameraShack = true;
+            UIManager.isCameraShake = true;
             TweenPosition.Begin(gameCameraTrans.gameObject, 0.1f, new Vector3(TempV3.x, TempV3.y - 20, TempV3.z));
         }
 		StartCoroutine(SetCameraRecover(0.4f));
@@ -621,10 +621,10 @@ public class UIManager : MonoBehaviour
     //0.1秒之内开始振动
     public void SetCameraOffset()
     {
-        if (!UIManager.isCameraShack)
+        if (!UIManager.isCameraShake)
         {
             TempV3 = gameCameraTrans.localPosition;
-            UIManager.isCameraShack = true;
+            UIManager.isCameraShake = true;
             TweenPosition.Begin(gameCameraTrans.gameObject, 0.1f, new Vector3(TempV3.x + 1.0f, TempV3.y, TempV3.z + 1.0f));
         }
 
@@ -636,7 +636,7 @@ public class UIManager : MonoBehaviour
         yield return new WaitForSeconds(time);
         TweenPosition.Begin(gameCameraTrans.gameObject, 0.1f, TempV3);
         yield return new WaitForSeconds(0.1f);
-        UIManager.isCameraShack = false;
+        UIManager.isCameraShake = false;
     }
     #endregion
 

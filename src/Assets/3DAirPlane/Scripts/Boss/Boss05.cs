@@ -66,7 +66,7 @@ public class Boss05 : Boss {
 				state ="waitDestroy";				break;
 			case "waitDestroy":
 				flower[4].enabled = false;
-				StartCoroutine(DestoryPlane());
+				StartCoroutine(DestroyPlane());
 				break;
 			}
 		}
@@ -78,7 +78,7 @@ public class Boss05 : Boss {
 		thisTransform.rotation = Quaternion.Euler (0, 0, Mathf.PingPong (Time.time * 5, 24) - 12);
 	}
 
-	IEnumerator DestoryPlane(){
+	IEnumerator DestroyPlane(){
 		thisTransform.Translate(Vector3.down*Time.deltaTime*3);
 		yield return new WaitForSeconds(4);
 		Destroy (gameObject);

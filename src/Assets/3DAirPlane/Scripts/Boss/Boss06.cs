@@ -5,13 +5,13 @@ public class Boss06 : Boss {
 	public ParticleEmitter[] emitter;
 	public Transform parent;
 	public Animation anim;
-	private int blood;
+	private int startBlood;
 	private bool isHurted;
 	private float amount;
 	void Start () {
 		mat[2].SetFloat("_Amount",0);
 		Init ();
-		blood = maxBlood;
+		startBlood = maxBlood;
 		state = "move1";
 		anim.Play ("Boss06_01");
 		UIManager.npcBoss = new Transform[]{thisTransform};
@@ -42,12 +42,12 @@ public class Boss06 : Boss {
 				}
 				break;
 			case "shoot1" :
-				if ((float)maxBlood / blood < 0.3f) {
+				if ((float)maxBlood / startBlood < 0.3f) {
 					flower[0].enabled = true;
 					flower[1].enabled = true;
-				} else if ((float)maxBlood / blood <0.5f) {
+				} else if ((float)maxBlood / startBlood <0.5f) {
 					flower[1].enabled = false;
-				} else if((float)maxBlood / blood < 0.7f){
+				} else if((float)maxBlood / startBlood < 0.7f){
 					flower[0].enabled = false;
 					flower[1].enabled = true;
 				}

@@ -402,9 +402,9 @@ public class GameWin : IgnoreTimeScale
 		Destroy(UIManager.UIManagerScript.uiParent.FindChild("GameRun(Clone)").gameObject);
 		Destroy(gameObject);
 		UIManager.uiAnimaObj.SetActive(true);
-		Transform camaraTran = GameObject.FindGameObjectWithTag("uiAnimaCameraTag").transform;
-		camaraTran.position = new Vector3(-342.4666f, -303.0403f, -1037.841f);
-		camaraTran.rotation = Quaternion.Euler(334.1082f, 9.640488f, 4.180994f);
+		Transform cameraTran = GameObject.FindGameObjectWithTag("uiAnimaCameraTag").transform;
+		cameraTran.position = new Vector3(-342.4666f, -303.0403f, -1037.841f);
+		cameraTran.rotation = Quaternion.Euler(334.1082f, 9.640488f, 4.180994f);
 		UIManager.UIManagerScript.UpdateMenu(UIManager.UISTATE.SelectPlane);
 	}
 	
@@ -416,9 +416,9 @@ public class GameWin : IgnoreTimeScale
 		Destroy(UIManager.UIManagerScript.uiParent.FindChild("GameRun(Clone)").gameObject);
 		Destroy(gameObject);
 		UIManager.uiAnimaObj.SetActive(true);
-		Transform camaraTran = GameObject.FindGameObjectWithTag("uiAnimaCameraTag").transform;
-		camaraTran.position = new Vector3(-342.4666f, -303.0403f, -1037.841f);
-		camaraTran.rotation = Quaternion.Euler(334.1082f, 9.640488f, 4.180994f);
+		Transform cameraTran = GameObject.FindGameObjectWithTag("uiAnimaCameraTag").transform;
+		cameraTran.position = new Vector3(-342.4666f, -303.0403f, -1037.841f);
+		cameraTran.rotation = Quaternion.Euler(334.1082f, 9.640488f, 4.180994f);
 		UIManager.UIManagerScript.UpdateMenu(UIManager.UISTATE.MainMenu);
 	}
 	

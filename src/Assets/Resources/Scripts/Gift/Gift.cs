@@ -12,7 +12,7 @@ public class Gift : MonoBehaviour
 	//获得金币数
 	int coins = 0;
 	//下次获得的金币数
-	int coins1 = 0;
+	int nextCoins = 0;
 
 	void Start () 
 	{
@@ -68,13 +68,13 @@ public class Gift : MonoBehaviour
 			
 			if(UIManager.getGiftIndex == 3)
 			{
-				coins1 = UIManager.getGiftCoins[0] + UIManager.getGiftCoins[1] + UIManager.getGiftCoins[2];
-				UIManager.SetMessage("恭喜获得" + coins + "金币,下次可以获得" + coins1 + "金币");
+				nextCoins = UIManager.getGiftCoins[0] + UIManager.getGiftCoins[1] + UIManager.getGiftCoins[2];
+				UIManager.SetMessage("恭喜获得" + coins + "金币,下次可以获得" + nextCoins + "金币");
 			}
 			else
 			{
-				coins1 = UIManager.getGiftCoins[UIManager.getGiftIndex];
-				UIManager.SetMessage("恭喜获得" + coins + "金币,下次可以获得" + coins1 + "金币");
+				nextCoins = UIManager.getGiftCoins[UIManager.getGiftIndex];
+				UIManager.SetMessage("恭喜获得" + coins + "金币,下次可以获得" + nextCoins + "金币");
 			}
 		}
 		else
@@ -98,8 +98,8 @@ public class Gift : MonoBehaviour
 				UIManager.getGiftCoins[1] = UIManager.getGiftCoins[2];
 				UIManager.getGiftCoins[2] = coins;
 			
-				coins1 = UIManager.getGiftCoins[0] + UIManager.getGiftCoins[1] + UIManager.getGiftCoins[2];
-				UIManager.SetMessage("恭喜获得" + coins + "金币,下次可以获得" + coins1 + "金币");
+				nextCoins = UIManager.getGiftCoins[0] + UIManager.getGiftCoins[1] + UIManager.getGiftCoins[2];
+				UIManager.SetMessage("恭喜获得" + coins + "金币,下次可以获得" + nextCoins + "金币");
 			}
 		}
 	

@@ -4,7 +4,7 @@ using System.Collections;
 public class Loading : MonoBehaviour {
 	
 	public Transform load;
-	public static bool loadSuccend;
+	public static bool loadSucceed;
 	public GameObject startObj;
 	public GameObject[] BuyObjs;
 	public GameObject GiftObj;
@@ -32,7 +32,7 @@ public class Loading : MonoBehaviour {
 	
 		//初始化
 		UIManager.UIFocus = string.Empty;
-		loadSuccend = false;
+		loadSucceed = false;
 	
 		yield return new WaitForSeconds(1);
 		UIManager.isClickButton = false;
@@ -53,23 +53,23 @@ public class Loading : MonoBehaviour {
 		switch(name)
 		{
 		case "Start":
-			if(UIManager.UIFocus == string.Empty && loadSuccend)
+			if(UIManager.UIFocus == string.Empty && loadSucceed)
 			{
-				loadSuccend = false;
+				loadSucceed = false;
 			
 				if(UIManager.curLevelID + 1 > 9)
 				{
 					Destroy(gameObject);
 					UIManager.uiAnimaObj.SetActive(true);
-					Transform camaraTran = GameObject.FindGameObjectWithTag("uiAnimaCameraTag").transform;
-					camaraTran.position = new Vector3(-342.4666f, -303.0403f, -1037.841f);
-					camaraTran.rotation = Quaternion.Euler(334.1082f, 9.640488f, 4.180994f);
+					Transform cameraTran = GameObject.FindGameObjectWithTag("uiAnimaCameraTag").transform;
+					cameraTran.position = new Vector3(-342.4666f, -303.0403f, -1037.841f);
+					cameraTran.rotation = Quaternion.Euler(334.1082f, 9.640488f, 4.180994f);
 					UIManager.UIManagerScript.UpdateMenu(UIManager.UISTATE.MainMenu);
 				}
 				else
 				{
 					UIManager.UIManagerScript.Init();
-					loadSuccend = false;
+					loadSucceed = false;
 					Destroy(gameObject);		
 					UIManager.UIManagerScript.UpdateMenu(UIManager.UISTATE.GameRun);
 				}
@@ -104,7 +104,7 @@ public class Loading : MonoBehaviour {
 	void Update () {
 		
 		//Loading材质运行
-		if(!loadSuccend)
+		if(!loadSucceed)
 		{
 			load.Rotate(-Vector3.forward * Time.deltaTime * 500.0f);
 		}
@@ -135,7 +135,7 @@ public class Loading : MonoBehaviour {
 		async = Application.LoadLevelAsync("GameScene0" + (UIManager.curLevelID + 1));
 		yield return async;
 	
-		loadSuccend = true;
+		loadSucceed = true;
 		Time.timeScale = 0;
 		BuyObjs[0].SetActive(true);
 		BuyObjs[1].SetActive(true);
@@ -147,7 +147,7 @@ public class Loading : MonoBehaviour {
 		async = Application.LoadLevelAsync("Null");
 		yield return async;	
 		
-		loadSuccend = true;
+		loadSucceed = true;
 		Time.timeScale = 0;
 		BuyObjs[0].SetActive(true);
 		BuyObjs[1].SetActive(true);
