@@ -124,7 +124,7 @@ public class SelectLevels : MonoBehaviour {
 			RefreshPoint(UIManager.curLevelID);
 			TweenPosition.Begin(ViewUICamera, 0.5f, Grid.transform.FindChild(UIManager.curLevelID.ToString()).transform.localPosition).method = UITweener.Method.EaseInOut;
 			TweenScale.Begin(Grid.transform.FindChild((UIManager.curLevelID - 1).ToString()).gameObject, 0.5f, new Vector3(0.8f, 0.8f, 0.8f)).method = UITweener.Method.EaseInOut;
-			TweenScale.Begin(Grid.transform.FindChild(UIManager.curLevelID.ToString()).gameObject, 0.5f, new Vector3(1.0f, 1.0f, 1.0f)).method = UITweener.Method.EaseInOut;
+			TweenScale.Begin(Grid.transform.FindChild(UIManager.curLevelID.ToString()).gameObject, 0.5f, Vector3.one).method = UITweener.Method.EaseInOut;
 		}
 	}
 	
@@ -135,7 +135,7 @@ public class SelectLevels : MonoBehaviour {
 			RefreshPoint(UIManager.curLevelID);
 			TweenPosition.Begin(ViewUICamera, 0.5f, Grid.transform.FindChild(UIManager.curLevelID.ToString()).transform.localPosition).method = UITweener.Method.EaseInOut;
 			TweenScale.Begin(Grid.transform.FindChild((UIManager.curLevelID + 1).ToString()).gameObject, 0.5f, new Vector3(0.8f, 0.8f, 0.8f)).method = UITweener.Method.EaseInOut;
-			TweenScale.Begin(Grid.transform.FindChild(UIManager.curLevelID.ToString()).gameObject, 0.5f, new Vector3(1.0f, 1.0f, 1.0f)).method = UITweener.Method.EaseInOut;
+			TweenScale.Begin(Grid.transform.FindChild(UIManager.curLevelID.ToString()).gameObject, 0.5f, Vector3.one).method = UITweener.Method.EaseInOut;
 		}
 	}
 	
@@ -229,11 +229,11 @@ public class SelectLevels : MonoBehaviour {
 
 		if(CurLevelID == 0){
 			ArrowTFs[0].gameObject.SetActive(false);
-			ArrowTFs[0].localPosition = new Vector3(0f,0f,0);
+			ArrowTFs[0].localPosition = Vector3.zero;
 			ArrowTFs[1].localPosition = new Vector3(p,0f,0);
 		}else if(CurLevelID == 9){
 			ArrowTFs[1].gameObject.SetActive(false);
-			ArrowTFs[1].localPosition = new Vector3(0f,0f,0);
+			ArrowTFs[1].localPosition = Vector3.zero;
 			ArrowTFs[0].localPosition = new Vector3(-p,0f,0);
 		}else{
 			ArrowTFs[0].gameObject.SetActive(true);

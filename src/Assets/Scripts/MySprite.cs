@@ -53,10 +53,10 @@ public class MySprite : MonoBehaviour
 				
 			v[3] = new Vector3(1, 0, -1);
 				
-			normals[0] = new Vector3(0, 1, 0);
-			normals[1] = new Vector3(0, 1, 0);
-			normals[2] = new Vector3(0, 1, 0);
-			normals[3] = new Vector3(0, 1, 0);
+			normals[0] = Vector3.up;
+			normals[1] = Vector3.up;
+			normals[2] = Vector3.up;
+			normals[3] = Vector3.up;
 				
 			Rect inner = sprite.inner;
 			Rect newUV = NGUIMath.ConvertToPixels(inner, renderer.sharedMaterial.mainTexture.width,

@@ -32,9 +32,9 @@ public class Setting : MonoBehaviour {
 	void Change() {
 		if (UIManager.playMusic) {
 			music[0].localScale = new Vector3(1.3f,1.3f,1.3f);
-			music[1].localScale = new Vector3(1f,1f,1f);
+			music[1].localScale = Vector3.one;
 		} else {
-			music[0].localScale = new Vector3(1f,1f,1f);
+			music[0].localScale = Vector3.one;
 			music[1].localScale = new Vector3(1.3f,1.3f,1.3f);
 		}
 	}

@@ -391,7 +391,7 @@ public class UIManager : MonoBehaviour
             {
                 winTipObj = Instantiate(winTipPrefab) as Transform;
                 winTipObj.parent = texEffectsParent;
-                winTipObj.localPosition = new Vector3(0, 0, 0);
+                winTipObj.localPosition = Vector3.zero;
             }
 		}
 		
